@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public class ButtonTextHighlight : MonoBehaviour
+public class ButtonTextHighlight : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
     private Text buttonText;
     private Color normalColor;

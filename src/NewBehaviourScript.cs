@@ -169,6 +169,7 @@ public class NewBehaviourScript : MonoBehaviour
                 }
             }
         }
+        LessSpeedByDistanceBetweenCars();
         CarMove(_accel, _rotate);
         UpdateWheels();
     }
