@@ -138,7 +138,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Opponent_DrivesTowardWaypoint_WheelsFollowColliders()
+    public void Opponent_DrivesTowardWaypoint_BacksOffInsideMaxDistance_WheelsFollowColliders()
     {
         RaceScene r;
         NewBehaviourScript car = Opponent(out r);
@@ -152,6 +152,9 @@ public class RaceTests
         car.transform.position = waypoint + new Vector3(20f, 0.2341232f, -30f);
         Host.Frame();
         Assert.True(car.WheelForwardLeftCol.steerAngle < 0f);
+        car.transform.position = waypoint + new Vector3(0f, 0.2341232f, -3f);
+        Game.Run(0.04f);
+        Assert.True(car.WheelBackLeftCol.motorTorque < 0f);
 
         Assert.Equal(car.WheelBackLeftCol.radius, car.WheelBackLeftTransform.position.y, 3);
         GameObject.FindObjectsOfType<BoxCollider>().First(box => box.name == "Ground").gameObject.SetActive(false);

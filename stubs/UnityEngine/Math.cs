@@ -39,11 +39,6 @@ namespace UnityEngine
         {
             return x.GetHashCode() ^ y.GetHashCode() << 2;
         }
-
-        public override string ToString()
-        {
-            return $"({x:F2}, {y:F2})";
-        }
     }
 
     public struct Vector3
@@ -96,11 +91,6 @@ namespace UnityEngine
                 return 0f;
             }
             return (float)(Math.Acos(Mathf.Clamp(Dot(from, to) / lengths, -1f, 1f)) * 180.0 / Math.PI);
-        }
-
-        public override string ToString()
-        {
-            return $"({x:F2}, {y:F2}, {z:F2})";
         }
     }
 
