@@ -38,23 +38,6 @@ static class Game
         }
     }
 
-    public static void Register(MenuScene m, string nickname, string password)
-    {
-        Host.Click(m.toRegistration);
-        Scenes.Type(m.nickname, nickname);
-        Scenes.Type(m.password, password);
-        Scenes.Type(m.againPassword, password);
-        Host.Frame();
-        Host.Click(m.register);
-    }
-
-    public static void LogIn(MenuScene m, string nickname, string password)
-    {
-        Scenes.Type(m.loginNickname, nickname);
-        Scenes.Type(m.loginPassword, password);
-        Host.Click(m.login);
-    }
-
     // Picks the opponent option, starts the race and runs the countdown.
     public static RaceScene Race(MenuScene m, int option)
     {

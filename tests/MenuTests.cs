@@ -10,7 +10,7 @@ public class MenuTests
     public void Register_StoresPlayerAndOpensPlayerMenu_TakenNicknameRefused()
     {
         MenuScene m = Game.Start();
-        Game.Register(m, "ivan", "12345");
+        Scenes.Registration(m, "ivan", "12345");
         Assert.Equal("регистрация успешна", m.registrationMessage.text);
         Assert.Equal("ivan" + Blank, Player.nickname);
         Assert.Equal("ivan" + Blank, m.playerNickname.text);
@@ -20,7 +20,7 @@ public class MenuTests
         Assert.Equal(461f, m.playerMenu.anchoredPosition.x);
 
         m = Game.Menu();
-        Game.Register(m, "ivan", "54321");
+        Scenes.Registration(m, "ivan", "54321");
         Assert.Equal("такой ник уже есть", m.registrationMessage.text);
         Assert.Equal(2000f, m.playerMenu.anchoredPosition.x);
     }
@@ -84,10 +84,10 @@ public class MenuTests
     public void LogIn_ShowsPlayerMenuWithWinsAndBestTimeFromRecords()
     {
         MenuScene m = Game.Start();
-        Game.Register(m, "ivan", "12345");
+        Scenes.Registration(m, "ivan", "12345");
         Game.SetRecords("ivan" + Blank, "volgachevrolet camaro", "01:05");
         m = Game.Menu();
-        Game.LogIn(m, "ivan", "12345");
+        Scenes.LogIn(m, "ivan", "12345");
         Assert.Equal("успешный вход", m.loginMessage.text);
         Assert.Equal("ivan" + Blank, m.playerNickname.text);
         Assert.Equal("volga\nchevrolet camaro\n", m.wins.text);
@@ -100,15 +100,15 @@ public class MenuTests
     public void LogIn_RefusesEmptyFieldsUnknownNicknameAndWrongPassword()
     {
         MenuScene m = Game.Start();
-        Game.Register(m, "ivan", "12345");
+        Scenes.Registration(m, "ivan", "12345");
         m = Game.Menu();
-        Game.LogIn(m, "", "");
+        Scenes.LogIn(m, "", "");
         Assert.Equal("ник не написан", m.loginMessage.text);
-        Game.LogIn(m, "ivan", "");
+        Scenes.LogIn(m, "ivan", "");
         Assert.Equal("пароль не написан", m.loginMessage.text);
-        Game.LogIn(m, "petr", "12345");
+        Scenes.LogIn(m, "petr", "12345");
         Assert.Equal("такого ника не существует", m.loginMessage.text);
-        Game.LogIn(m, "ivan", "54321");
+        Scenes.LogIn(m, "ivan", "54321");
         Assert.Equal("неправильный пароль", m.loginMessage.text);
         Assert.Equal(461f, m.loginPanel.anchoredPosition.x);
     }

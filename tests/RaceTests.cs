@@ -9,7 +9,7 @@ public class RaceTests
     static MenuScene Registered()
     {
         MenuScene m = Game.Start();
-        Game.Register(m, "ivan", "12345");
+        Scenes.Registration(m, "ivan", "12345");
         return m;
     }
 

@@ -20,20 +20,12 @@ public static class Program
         MenuScene menu = Scenes.menu;
         Host.Frame();
 
-        Host.Click(menu.toRegistration);
-        Scenes.Type(menu.nickname, args[0]);
-        Scenes.Type(menu.password, args[1]);
-        Scenes.Type(menu.againPassword, args[1]);
-        Host.Frame();
-        Show("регистрация", menu.nicknameLabel, menu.passwordLabel, menu.againPasswordLabel);
-        Host.Click(menu.register);
-        Show("регистрация", menu.registrationMessage);
+        Scenes.Registration(menu, args[0], args[1]);
+        Show("регистрация", menu.nicknameLabel, menu.passwordLabel, menu.againPasswordLabel, menu.registrationMessage);
         if (menu.registrationMessage.text == "такой ник уже есть")
         {
             Host.Click(menu.backToMenu);
-            Scenes.Type(menu.loginNickname, args[0]);
-            Scenes.Type(menu.loginPassword, args[1]);
-            Host.Click(menu.login);
+            Scenes.LogIn(menu, args[0], args[1]);
             Show("вход", menu.loginMessage);
         }
         if (menu.playerMenu.anchoredPosition.x != 461f)

@@ -46,6 +46,24 @@ public static class Scenes
         field.text = typed + "\u200B";
     }
 
+    // Opens registration, types the three fields, lets the live checks run one frame and clicks register.
+    public static void Registration(MenuScene m, string nickname, string password)
+    {
+        Host.Click(m.toRegistration);
+        Type(m.nickname, nickname);
+        Type(m.password, password);
+        Type(m.againPassword, password);
+        Host.Frame();
+        Host.Click(m.register);
+    }
+
+    public static void LogIn(MenuScene m, string nickname, string password)
+    {
+        Type(m.loginNickname, nickname);
+        Type(m.loginPassword, password);
+        Host.Click(m.login);
+    }
+
     static GameObject Make(string name, Transform parent, params Type[] components)
     {
         GameObject gameObject = new GameObject(name, components);
