@@ -74,12 +74,13 @@ public class Entrance : MonoBehaviour
                     object result = cmd2.ExecuteScalar();
                     if (result != null)
                     {
-                        if (result.ToString() == passwordInput.text)
+                        if (result.ToString() == Regestration.HashPassword(passwordInput.text, System.Convert.FromBase64String(result.ToString().Split(':')[0])))
                         {
                             nickonmenu.text = nicknameInput.text;
                             message.text = "успешный вход";
                             Player.nickname = nicknameInput.text;
                             Toregistration();
+                            dbconnection.Close();
                             return;
                         }
                         else
@@ -94,6 +95,7 @@ public class Entrance : MonoBehaviour
                     {
                         Debug.Log("Пароль не найден");
                         message.text = "Пароль не найден";
+                        dbconnection.Close();
                         return;
                     }
 
@@ -106,6 +108,7 @@ public class Entrance : MonoBehaviour
                 message.text = $"такого ника не существует";
             }
         }
+        dbconnection.Close();
     }
 
 }

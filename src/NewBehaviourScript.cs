@@ -93,7 +93,7 @@ public class NewBehaviourScript : MonoBehaviour
     {
         if (Target == null)
         {
-            if (Targets == null && Targets.Length == 1)
+            if (Targets == null || Targets.Length == 0)
             {
                 return;
             }
@@ -185,7 +185,7 @@ public class NewBehaviourScript : MonoBehaviour
             {
                 WheelBackRightCol.brakeTorque = maxBrake;
             }
-            else
+            else if (WheelBackLeftCol.rpm >= 0)
             {
                 WheelBackLeftCol.brakeTorque = 0f;
                 WheelBackRightCol.brakeTorque = 0f;
@@ -216,7 +216,7 @@ public class NewBehaviourScript : MonoBehaviour
             {
                 WheelBackRightCol.brakeTorque = maxBrake;
             }
-            else
+            else if (WheelBackLeftCol.rpm <= 0)
             {
                 WheelBackLeftCol.brakeTorque = 0f;
                 WheelBackRightCol.brakeTorque = 0f;
@@ -290,10 +290,10 @@ public class NewBehaviourScript : MonoBehaviour
         WheelForwardRightTransform.localPosition = tempForwardRight;
 
 
-        WheelRotationBackLeft = Mathf.Repeat(WheelRotationBackLeft + Time.fixedDeltaTime * WheelBackLeftCol.rpm * (360f / 60f), 360f);
-        WheelRotationBackRight = Mathf.Repeat(WheelRotationBackRight + Time.fixedDeltaTime * WheelBackRightCol.rpm * (360f / 60f), 360f);
-        WheelRotationForwardLeft = Mathf.Repeat(WheelRotationForwardLeft + Time.fixedDeltaTime * WheelForwardLeftCol.rpm * (360f / 60f), 360f);
-        WheelRotationForwardRight = Mathf.Repeat(WheelRotationForwardRight + Time.fixedDeltaTime * WheelForwardRightCol.rpm * (360f / 60f), 360f);
+        WheelRotationBackLeft = Mathf.Repeat(WheelRotationBackLeft + Time.deltaTime * WheelBackLeftCol.rpm * (360f / 60f), 360f);
+        WheelRotationBackRight = Mathf.Repeat(WheelRotationBackRight + Time.deltaTime * WheelBackRightCol.rpm * (360f / 60f), 360f);
+        WheelRotationForwardLeft = Mathf.Repeat(WheelRotationForwardLeft + Time.deltaTime * WheelForwardLeftCol.rpm * (360f / 60f), 360f);
+        WheelRotationForwardRight = Mathf.Repeat(WheelRotationForwardRight + Time.deltaTime * WheelForwardRightCol.rpm * (360f / 60f), 360f);
         WheelBackLeftTransform.localRotation = Quaternion.Euler(WheelRotationBackLeft, 0f, 0f);
         WheelBackRightTransform.localRotation = Quaternion.Euler(WheelRotationBackRight, 0f, 0f);
         WheelForwardLeftTransform.localRotation = Quaternion.Euler(WheelRotationForwardLeft, 0f, 0f);

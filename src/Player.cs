@@ -43,6 +43,7 @@ public class Player : MonoBehaviour
                 }
                 else
                 {
+                    listofwins = "";
                     Debug.LogError("No data found for the specified nickname.");
                 }
             }
@@ -64,11 +65,13 @@ public class Player : MonoBehaviour
                 }
                 else
                 {
+                    besttime = "0:00";
                     Debug.LogError("No data besttimeingonka");
                 }
             }
 
             BestTimeInMenu.UpdateBestTime(besttime);
+            dbconnection.Close();
 
         }
     }

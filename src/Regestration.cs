@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Mono.Data.Sqlite;
 using System.Data;
+using System.Security.Cryptography;
 using TMPro;
 
 public class Regestration : MonoBehaviour
@@ -126,7 +127,9 @@ public class Regestration : MonoBehaviour
                         using (SqliteCommand command = new SqliteCommand(query, dbconnection))
                         {
                             command.Parameters.AddWithValue("@Nickname", nicknameInput.text);
-                            command.Parameters.AddWithValue("@Password", passwordInput.text);
+                            byte[] salt = new byte[16];
+                            RandomNumberGenerator.Create().GetBytes(salt);
+                            command.Parameters.AddWithValue("@Password", HashPassword(passwordInput.text, salt));
                             command.ExecuteNonQuery();
 
                             message.text = "регистрация успешна";
@@ -160,6 +163,16 @@ public class Regestration : MonoBehaviour
         else
         {
             Debug.Log("нет соединения");
+        }
+        dbconnection.Close();
+    }
+
+    // Пароль хранится как "соль:хеш" (PBKDF2), вход сравнивает хеш с той же солью
+    public static string HashPassword(string password, byte[] salt)
+    {
+        using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, salt, 10000, HashAlgorithmName.SHA256))
+        {
+            return System.Convert.ToBase64String(salt) + ":" + System.Convert.ToBase64String(pbkdf2.GetBytes(32));
         }
     }
 }

@@ -26,6 +26,10 @@ public class WhoFirst : MonoBehaviour
     private string path;
     
     public static bool enablefinish;
+    void Start()
+    {
+        enablefinish = false;
+    }
     void OnTriggerEnter(Collider other)
     {
        Debug.Log(enablefinish);
@@ -40,6 +44,7 @@ public class WhoFirst : MonoBehaviour
                {
                    UpdateListOfWins();
                }
+               dbconnection?.Close();
 
                textComponents = finish.GetComponentsInChildren<TMP_Text>();
 

@@ -18,7 +18,6 @@ static class Game
         Application.dataPath = assets;
         Time.timeScale = 1f;
         Player.currentenemycar = null;
-        WhoFirst.enablefinish = false;
         Scenes.Register();
         return Menu();
     }
@@ -64,6 +63,11 @@ static class Game
     public static string Records(string nickname)
     {
         return Sql("SELECT listofwins || '|' || besttimeingonka FROM records WHERE nickname = @Nickname;", nickname, "", "").ToString();
+    }
+
+    public static string Password(string nickname)
+    {
+        return Sql("SELECT password FROM players WHERE nickname = @Nickname;", nickname, "", "").ToString();
     }
 
     public static void SetRecords(string nickname, string wins, string bestTime)

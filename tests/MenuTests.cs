@@ -13,6 +13,7 @@ public class MenuTests
         Scenes.Registration(m, "ivan", "12345");
         Assert.Equal("регистрация успешна", m.registrationMessage.text);
         Assert.Equal("ivan" + Blank, Player.nickname);
+        Assert.DoesNotContain("12345", Game.Password("ivan" + Blank));
         Assert.Equal("ivan" + Blank, m.playerNickname.text);
         Assert.Equal("", m.wins.text);
         Assert.Equal("пока нету", m.bestTime.text);

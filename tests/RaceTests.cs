@@ -90,9 +90,14 @@ public class RaceTests
     }
 
     [Fact]
-    public void Finish_CountsOnlyAfterCheckpoint()
+    public void Finish_CountsOnlyAfterCheckpoint_AlsoInTheNextRace()
     {
         RaceScene r = Game.Race(Registered(), 0);
+        Game.Touch(r.finish, r.playerCar);
+        Assert.False(r.finishCanvas.enabled);
+        Game.Touch(r.checkpoint, r.playerCar);
+        BackToMenu();
+        r = Game.Race(Scenes.menu, 0);
         Game.Touch(r.finish, r.playerCar);
         Assert.False(r.finishCanvas.enabled);
         Assert.Equal("|0:00", Game.Records(Nickname));
