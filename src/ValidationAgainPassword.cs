@@ -37,7 +37,7 @@ public class ValidationAgainPassword : MonoBehaviour
     {
         foreach (char c in input)
         {
-            if (IsEnglishCharacter(c))
+            if (IsRussianCharacter(c))
             {
                 return false;
             }
@@ -47,7 +47,7 @@ public class ValidationAgainPassword : MonoBehaviour
     }
 
     // Метод для проверки, является ли символ русским
-    static bool IsEnglishCharacter(char c)
+    static bool IsRussianCharacter(char c)
     {
         // Русские буквы имеют коды от 1040 до 1103, включая букву "ё" (1105) и "Ё" (1025)
         return (c >= 1040 && c <= 1103) || c == 1025 || c == 1105;

@@ -48,7 +48,7 @@ public class ValidationNickname : MonoBehaviour
     {
         foreach (char c in input)
         {
-            if (IsEnglishCharacter(c) || char.IsPunctuation(c) || char.IsSymbol(c))
+            if (IsRussianCharacter(c) || char.IsPunctuation(c) || char.IsSymbol(c))
             {
                 return false;
             }
@@ -58,7 +58,7 @@ public class ValidationNickname : MonoBehaviour
     }
 
     // Метод для проверки, является ли символ русским
-    public bool IsEnglishCharacter(char c)
+    public bool IsRussianCharacter(char c)
     {
         // Русские буквы имеют коды от 1040 до 1103, включая букву "ё" (1105) и "Ё" (1025)
         return (c >= 1040 && c <= 1103) || c == 1025 || c == 1105;
