@@ -15,7 +15,7 @@ public class ExitFromRegistrationToMainMenu : MonoBehaviour
 
         if (b != null)
         {
-            b.onClick.AddListener(Toregistration);
+            b.onClick.AddListener(ToMainMenu);
         }
         else
         {
@@ -23,7 +23,7 @@ public class ExitFromRegistrationToMainMenu : MonoBehaviour
         }
     }
 
-    private void Toregistration()
+    private void ToMainMenu()
     {
         mainmenu.enabled = true;
         Vector2 newPosition = new Vector2(targetX, forRegistrationRectTransform.anchoredPosition.y);

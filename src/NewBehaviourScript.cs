@@ -173,7 +173,7 @@ public class NewBehaviourScript : MonoBehaviour
         CarMove(_accel, _rotate);
         UpdateWheels();
     }
-    void CarMove(float accel, float rotare)
+    void CarMove(float accel, float rotate)
     {
         if (accel > 0)
         {
@@ -239,8 +239,8 @@ public class NewBehaviourScript : MonoBehaviour
             }
         }
 
-        WheelForwardLeftCol.steerAngle = rotare;
-        WheelForwardRightCol.steerAngle = rotare;
+        WheelForwardLeftCol.steerAngle = rotate;
+        WheelForwardRightCol.steerAngle = rotate;
     }
 
     void UpdateWheels()

@@ -119,30 +119,30 @@ public class WhoFirst : MonoBehaviour
            
            string query = "SELECT besttimeingonka FROM records WHERE nickname = @Nickname;";
            
-           string prevouslybesttime;
+           string previouslybesttime;
 
            // Выполняем запрос и получаем результат
            using (SqliteCommand command = new SqliteCommand(query, dbconnection))
            {
                command.Parameters.AddWithValue("@Nickname", Player.nickname);
-               prevouslybesttime = command.ExecuteScalar().ToString();
+               previouslybesttime = command.ExecuteScalar().ToString();
                
            }
 
            query1 = "UPDATE records SET besttimeingonka = @NewBestTime WHERE nickname = @Nickname";
                 
-           string areweSuperPlayer = FormatTime(elapsedTime);
-           if (TimeSpan.Parse(areweSuperPlayer) < TimeSpan.Parse(prevouslybesttime) || prevouslybesttime == "0:00")
+           string racetime = FormatTime(elapsedTime);
+           if (TimeSpan.Parse(racetime) < TimeSpan.Parse(previouslybesttime) || previouslybesttime == "0:00")
            {
                using (SqliteCommand command = new SqliteCommand(query1, dbconnection))
                {
-                   command.Parameters.AddWithValue("@NewBestTime", areweSuperPlayer);
+                   command.Parameters.AddWithValue("@NewBestTime", racetime);
                    command.Parameters.AddWithValue("@Nickname", Player.nickname);
 
                    command.ExecuteNonQuery();
                }
 
-               Player.besttime = areweSuperPlayer;
+               Player.besttime = racetime;
 
            }
           
